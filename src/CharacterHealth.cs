@@ -10,6 +10,7 @@ public class CharacterHealth : MonoBehaviour
    
     void Start()
     {
+        playerHealth.setMaxHealth(maxHealth);
         playerHealth.setPlayerHealth(currentHealth); //sets display of player health
 
     }

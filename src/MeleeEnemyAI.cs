@@ -20,6 +20,7 @@ public class MeleeEnemyAI : MonoBehaviour
         // Health grows with floor: floor 1 gives 3, floor 5 gives 7.
         enemyHealth = PlayerStats.floorNumber + 2; // the health of enemies depend on floor number
         rb = GetComponent<Rigidbody2D>(); // rigidbody2D for movement
+        playerPosition = GameObject.Find("Player").GetComponent<Transform>(); // FixedUpdate runs before the first Update
     }
 
     void Update()
@@ -57,7 +58,7 @@ public class MeleeEnemyAI : MonoBehaviour
         }
     }
     /// <summary>
-    /// Relies on playerPosition set in Update; reuses the last normalised direction.
+    /// Relies on playerPosition, first set in Start; reuses the last normalised direction.
     /// </summary>
     void FixedUpdate()
     {
