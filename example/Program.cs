@@ -9,7 +9,6 @@ public static class Program
 {
     public static void Main(string[] args)
     {
-        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         if (args.Length > 0)
         {
             UnityEngine.Random.InitState(int.Parse(args[0]));
@@ -31,6 +30,7 @@ public static class Program
 
     public static void Start()
     {
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Scenes.Register();
         Host.Load(0);
     }
