@@ -91,6 +91,7 @@ public static class Program
                     TMP_Text { enabled: true } text => text.text,
                     TMP_InputField field => field.text,
                     Slider slider => slider.value + "/" + slider.maxValue,
+                    SpriteRenderer sprite => sprite.sprite?.name,
                     _ => null
                 };
                 if (value != null)

@@ -116,7 +116,7 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key) => down.Contains(key.ToString());
     }
 
-    public enum ForceMode2D { Force, Impulse }
+    public enum ForceMode2D { Impulse }
 
     // A body of mass 1 that keeps the velocity that impulses give it.
     public class Rigidbody2D : Component
