@@ -124,8 +124,10 @@ namespace UnityEngine
                         && now.Add((a, b)) && !contacts.Contains((a, b)))
                     {
                         bool trigger = a.isTrigger || b.isTrigger;
-                        Send(a.gameObject.GetComponents<MonoBehaviour>(), trigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D", trigger ? b : new Collision2D { gameObject = b.gameObject });
-                        Send(b.gameObject.GetComponents<MonoBehaviour>(), trigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D", trigger ? a : new Collision2D { gameObject = a.gameObject });
+                        foreach (var (self, other) in new[] { (a, b), (b, a) })
+                        {
+                            Send(self.gameObject.GetComponents<MonoBehaviour>(), trigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D", trigger ? other : new Collision2D { gameObject = other.gameObject });
+                        }
                     }
                 }
             }
