@@ -40,9 +40,8 @@ public class Shooting : MonoBehaviour
             }
         }
 
-        // Reload can be started at any time, even mid-reload, which starts another two-second
-        // timer.
-        if (Input.GetKeyDown(KeyCode.R))
+        // Reload can be started at any time but mid-reload, so only one two-second timer runs.
+        if (Input.GetKeyDown(KeyCode.R) && !reloading)
         {
             reloading = true;
             StartCoroutine(reload(maxAmmo));
