@@ -83,7 +83,7 @@ public class HighScoresV2 : MonoBehaviour
             entryTransform.Find("scoreEntry").GetComponent<TMP_Text>().text = PlayerPrefs.GetInt("highscore" + position).ToString();
             entryTransform.Find("scoreEntry").GetComponent<TMP_Text>().enabled = true;
 
-            entryTransform.Find("nameEntry").GetComponent<TMP_Text>().text = PlayerPrefs.GetString("highscoreName" + position).ToString();
+            entryTransform.Find("nameEntry").GetComponent<TMP_Text>().text = PlayerPrefs.GetString("highscoreName" + position);
             entryTransform.Find("nameEntry").GetComponent<TMP_Text>().enabled = true;
 
             entryTransform.gameObject.SetActive(true);
