@@ -86,9 +86,9 @@ public class ButtonPressed : MonoBehaviour
     IEnumerator errorMsg()
     {
 
-        var nametag = GameObject.Find("submitScore");
-        nametag.transform.Find("Text").GetComponent<TMP_Text>().text = "Enter a Name!";
+        var submitButton = GameObject.Find("submitScore");
+        submitButton.transform.Find("Text").GetComponent<TMP_Text>().text = "Enter a Name!";
         yield return new WaitForSeconds(2);
-        nametag.transform.Find("Text").GetComponent<TMP_Text>().text = "Submit Score";
+        submitButton.transform.Find("Text").GetComponent<TMP_Text>().text = "Submit Score";
     }
 }
